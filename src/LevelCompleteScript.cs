@@ -1,0 +1,157 @@
+using UnityEngine;
+
+public class LevelCompleteScript : MonoBehaviour 
+{
+	/// <summary>
+	/// Holds the highest unlocked level number read from PlayerPrefs, not a true/false flag; 0 when
+	/// the key was never saved.
+	/// </summary>
+	int levelUnlockBool;
+
+
+	void Start () 
+	{
+		// Read in Start so the lock icons match progress saved by earlier completions.
+		levelUnlockBool = PlayerPrefs.GetInt ("UnlockLevel");
+		UnlockedLevel ();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	void OnTriggerEnter(Collider col)
+	{
+		if(col.gameObject.tag == "Player"){
+			// Ads are shown before time is frozen; timeScale 0 does not stop ad calls.
+			AdsManager.Instance.ShowInterstitial ();
+			AdsManager.Instance.ShowBannerAtBottom ();
+			Debug.Log ("Level complete");
+			guiScript.GameMangInstance.gameOverPause = false;
+			guiScript.GameMangInstance.LevelCompleteMenu.SetActive(true);
+			guiScript.GameMangInstance.PlayingModeMenu.SetActive(false);
+			// Freezing time stops ScoringScript's countdown, so the level cannot also end by
+			// timeout after completion.
+			Time.timeScale = 0f;
+			Player.PlayerScript.speed = 0;
+			// Assumes exactly ten end points; a shorter array throws here before progress is
+			// saved.
+			LevelManager.Instance.endPoints[0].SetActive(false);
+			LevelManager.Instance.endPoints[1].SetActive(false);
+			LevelManager.Instance.endPoints[2].SetActive(false);
+			LevelManager.Instance.endPoints[3].SetActive(false);
+			LevelManager.Instance.endPoints[4].SetActive(false);
+			LevelManager.Instance.endPoints[5].SetActive(false);
+			LevelManager.Instance.endPoints[6].SetActive(false);
+			LevelManager.Instance.endPoints[7].SetActive(false);
+			LevelManager.Instance.endPoints[8].SetActive(false);
+			LevelManager.Instance.endPoints[9].SetActive(false);
+			// Completing level N saves N+1; Level10 saves nothing since there is no next level.
+			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level1){
+				// This always overwrites, so replaying an earlier level lowers the saved unlock
+				// value.
+				PlayerPrefs.SetInt ("UnlockLevel", 2);
+			}
+			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level2){
+				PlayerPrefs.SetInt ("UnlockLevel", 3);
+			}
+			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level3){
+				PlayerPrefs.SetInt ("UnlockLevel", 4);
+			}
+			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level4){
+				PlayerPrefs.SetInt ("UnlockLevel", 5);
+			}
+			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level5){
+				PlayerPrefs.SetInt ("UnlockLevel", 6);
+			}
+			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level6){
+				PlayerPrefs.SetInt ("UnlockLevel", 7);
+			}
+			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level7){
+				PlayerPrefs.SetInt ("UnlockLevel", 8);
+			}
+			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level8){
+				PlayerPrefs.SetInt ("UnlockLevel", 9);
+			}
+			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level9){
+				PlayerPrefs.SetInt ("UnlockLevel", 10);
+			}
+
+		}
+	}
+
+	/// <summary>
+	/// LevelLocked[k] is the lock on level k+2; a saved value of N removes locks 0 to N-2. Example:
+	/// 4 unlocks indices 0, 1 and 2, meaning levels 2 to 4. Values of 1 or below, and above 10,
+	/// leave every lock on.
+	/// </summary>
+	public void UnlockedLevel()
+	{
+		if(levelUnlockBool == 2){
+			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
+		}
+		if(levelUnlockBool == 3){
+			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
+			guiScript.GameMangInstance.LevelLocked[1].SetActive(false);	
+		}
+		if(levelUnlockBool == 4){
+			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
+			guiScript.GameMangInstance.LevelLocked[1].SetActive(false);		
+			guiScript.GameMangInstance.LevelLocked[2].SetActive(false);	
+		}
+		if(levelUnlockBool == 5){
+			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
+			guiScript.GameMangInstance.LevelLocked[1].SetActive(false);		
+			guiScript.GameMangInstance.LevelLocked[2].SetActive(false);
+			guiScript.GameMangInstance.LevelLocked[3].SetActive(false);	
+		}
+		if(levelUnlockBool == 6){
+			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
+			guiScript.GameMangInstance.LevelLocked[1].SetActive(false);		
+			guiScript.GameMangInstance.LevelLocked[2].SetActive(false);
+			guiScript.GameMangInstance.LevelLocked[3].SetActive(false);
+			guiScript.GameMangInstance.LevelLocked[4].SetActive(false);	
+		}
+
+		if(levelUnlockBool == 7){
+			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
+			guiScript.GameMangInstance.LevelLocked[1].SetActive(false);		
+			guiScript.GameMangInstance.LevelLocked[2].SetActive(false);
+			guiScript.GameMangInstance.LevelLocked[3].SetActive(false);
+			guiScript.GameMangInstance.LevelLocked[4].SetActive(false);
+			guiScript.GameMangInstance.LevelLocked[5].SetActive(false);	
+		}
+		if(levelUnlockBool == 8){
+			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
+			guiScript.GameMangInstance.LevelLocked[1].SetActive(false);		
+			guiScript.GameMangInstance.LevelLocked[2].SetActive(false);
+			guiScript.GameMangInstance.LevelLocked[3].SetActive(false);
+			guiScript.GameMangInstance.LevelLocked[4].SetActive(false);
+			guiScript.GameMangInstance.LevelLocked[5].SetActive(false);	
+			guiScript.GameMangInstance.LevelLocked[6].SetActive(false);	
+		}
+		if(levelUnlockBool == 9){
+			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
+			guiScript.GameMangInstance.LevelLocked[1].SetActive(false);		
+			guiScript.GameMangInstance.LevelLocked[2].SetActive(false);
+			guiScript.GameMangInstance.LevelLocked[3].SetActive(false);
+			guiScript.GameMangInstance.LevelLocked[4].SetActive(false);
+			guiScript.GameMangInstance.LevelLocked[5].SetActive(false);	
+			guiScript.GameMangInstance.LevelLocked[6].SetActive(false);	
+			guiScript.GameMangInstance.LevelLocked[7].SetActive(false);	
+		}
+		if(levelUnlockBool == 10){
+			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
+			guiScript.GameMangInstance.LevelLocked[1].SetActive(false);		
+			guiScript.GameMangInstance.LevelLocked[2].SetActive(false);
+			guiScript.GameMangInstance.LevelLocked[3].SetActive(false);
+			guiScript.GameMangInstance.LevelLocked[4].SetActive(false);
+			guiScript.GameMangInstance.LevelLocked[5].SetActive(false);	
+			guiScript.GameMangInstance.LevelLocked[6].SetActive(false);	
+			guiScript.GameMangInstance.LevelLocked[7].SetActive(false);
+			guiScript.GameMangInstance.LevelLocked[8].SetActive(false);	
+		}
+
+	}
+}
