@@ -376,6 +376,7 @@ public  class guiScript : MonoBehaviour {
 			if(Input.GetKeyDown(KeyCode.Escape))
 			{
 				HowToPlayMenu.SetActive(false);
+				MainMenu.SetActive(true);
 				EscapeInt = 1;
 			}
 		}
