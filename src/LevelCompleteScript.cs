@@ -47,35 +47,34 @@ public class LevelCompleteScript : MonoBehaviour
 			LevelManager.Instance.endPoints[7].SetActive(false);
 			LevelManager.Instance.endPoints[8].SetActive(false);
 			LevelManager.Instance.endPoints[9].SetActive(false);
-			// Completing level N saves N+1; Level10 saves nothing since there is no next level.
+			// Completing level N saves N+1 unless a later level is already unlocked; Level10 saves
+			// nothing since there is no next level.
 			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level1){
-				// This always overwrites, so replaying an earlier level lowers the saved unlock
-				// value.
-				PlayerPrefs.SetInt ("UnlockLevel", 2);
+				PlayerPrefs.SetInt ("UnlockLevel", Mathf.Max (2, PlayerPrefs.GetInt ("UnlockLevel")));
 			}
 			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level2){
-				PlayerPrefs.SetInt ("UnlockLevel", 3);
+				PlayerPrefs.SetInt ("UnlockLevel", Mathf.Max (3, PlayerPrefs.GetInt ("UnlockLevel")));
 			}
 			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level3){
-				PlayerPrefs.SetInt ("UnlockLevel", 4);
+				PlayerPrefs.SetInt ("UnlockLevel", Mathf.Max (4, PlayerPrefs.GetInt ("UnlockLevel")));
 			}
 			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level4){
-				PlayerPrefs.SetInt ("UnlockLevel", 5);
+				PlayerPrefs.SetInt ("UnlockLevel", Mathf.Max (5, PlayerPrefs.GetInt ("UnlockLevel")));
 			}
 			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level5){
-				PlayerPrefs.SetInt ("UnlockLevel", 6);
+				PlayerPrefs.SetInt ("UnlockLevel", Mathf.Max (6, PlayerPrefs.GetInt ("UnlockLevel")));
 			}
 			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level6){
-				PlayerPrefs.SetInt ("UnlockLevel", 7);
+				PlayerPrefs.SetInt ("UnlockLevel", Mathf.Max (7, PlayerPrefs.GetInt ("UnlockLevel")));
 			}
 			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level7){
-				PlayerPrefs.SetInt ("UnlockLevel", 8);
+				PlayerPrefs.SetInt ("UnlockLevel", Mathf.Max (8, PlayerPrefs.GetInt ("UnlockLevel")));
 			}
 			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level8){
-				PlayerPrefs.SetInt ("UnlockLevel", 9);
+				PlayerPrefs.SetInt ("UnlockLevel", Mathf.Max (9, PlayerPrefs.GetInt ("UnlockLevel")));
 			}
 			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level9){
-				PlayerPrefs.SetInt ("UnlockLevel", 10);
+				PlayerPrefs.SetInt ("UnlockLevel", Mathf.Max (10, PlayerPrefs.GetInt ("UnlockLevel")));
 			}
 
 		}

@@ -174,6 +174,10 @@ public class JobTests : IDisposable {
 		Assert.False (Gui.PlayingModeMenu.activeSelf);
 		Assert.Equal (0, Time.timeScale);
 		Assert.Equal (3, PlayerPrefs.GetInt ("UnlockLevel"));
+		PlayerPrefs.SetInt ("UnlockLevel", 5);
+		Do (Game.Start);
+		Do ("tap SetLevel 2", "enter EndPoint2");
+		Assert.Equal (5, PlayerPrefs.GetInt ("UnlockLevel"));
 	}
 
 	[Fact]
