@@ -196,12 +196,14 @@ public  class guiScript : MonoBehaviour {
 		// Saving 1 makes the next frame show the steering arrows.
 		PlayerPrefs.SetInt("ControlSetting",1);
 		ControlSettingMenu.SetActive(false);
+		EscapeInt = 1;
 	}
 	public void TiltLeftRightFun()
 	{
 		// Saving 2 makes the next frame hide the steering arrows.
 		PlayerPrefs.SetInt("ControlSetting",2);
 		ControlSettingMenu.SetActive(false);
+		EscapeInt = 1;
 	}
 
 	// Update is called once per frame
@@ -367,9 +369,8 @@ public  class guiScript : MonoBehaviour {
 		if (EscapeInt == 4) {
 			if(Input.GetKeyDown(KeyCode.Escape))
 			{
-				// EscapeInt stays 4 here, so later Escape presses keep taking this branch until
-				// another menu sets a new value.
 				ControlSettingMenu.SetActive(false);
+				EscapeInt = 1;
 			}
 		}
 		if (EscapeInt == 5) {
@@ -544,6 +545,7 @@ public  class guiScript : MonoBehaviour {
 	{
 		ControlSettingMenu.SetActive (false);
 		CrossMarket.Instance.ShowAd ();
+		EscapeInt = 1;
 
 	}
 
