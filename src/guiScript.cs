@@ -810,6 +810,8 @@ public  class guiScript : MonoBehaviour {
 		{
 			PlayingModeMenu.SetActive (true);
 			GameOverMenu.SetActive (false);
+			// Completing the level turned every end point off; the replay needs its own back.
+			LevelManager.Instance.endPoints [LevelManager.Instance.currLevel - 1].SetActive (true);
 			
 			if (LevelManager.Instance.levelState == LevelManager.LevelState.Level1) {
 				

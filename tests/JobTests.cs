@@ -194,6 +194,8 @@ public class JobTests : IDisposable {
 		Assert.Equal (0, Bus.speed);
 		Assert.Equal ("", Bus.ViolationMessage.text);
 		AssertLevel (4);
+		Do ("enter EndPoint4", "tap RestartGame", "enter EndPoint4");
+		Assert.True (Gui.LevelCompleteMenu.activeSelf);
 		Do (Game.Start);
 		Do ("tap Play", "tap FreeMode", "tap KeyDownEvent", "run 50", "enter Coin1", "enter RoadEdge", "tap RestartGame");
 		Assert.Equal (-100, Bus.transform.position.z, 3);
