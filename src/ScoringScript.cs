@@ -82,16 +82,16 @@ public class ScoringScript : MonoBehaviour {
 			guiScript.GameMangInstance.keyPressedLeft = false;
 			Time.timeScale = 0;
 			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level1){
-				guiScript.GameMangInstance.GameOverReasonText.text = "Game Over Due to Traffic Violations"; ;
+				guiScript.GameMangInstance.GameOverReasonText.text = "Game Over Due to Traffic Violations";
 			}
 			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level2){
-				guiScript.GameMangInstance.GameOverReasonText.text = "Game Over Due to Traffic Violations"; ;
+				guiScript.GameMangInstance.GameOverReasonText.text = "Game Over Due to Traffic Violations";
 			}
 			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level3){
-				guiScript.GameMangInstance.GameOverReasonText.text = "Game Over Due to Traffic Violations"; ;
+				guiScript.GameMangInstance.GameOverReasonText.text = "Game Over Due to Traffic Violations";
 			}
 			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level4){
-				guiScript.GameMangInstance.GameOverReasonText.text = "Game Over Due to Traffic Violations"; ;
+				guiScript.GameMangInstance.GameOverReasonText.text = "Game Over Due to Traffic Violations";
 			}
 			if(LevelManager.Instance.levelState == LevelManager.LevelState.Level5){
 				guiScript.GameMangInstance.GameOverReasonText.text = "Game Over Due to Traffic Violations";
