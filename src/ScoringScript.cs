@@ -3,7 +3,7 @@ using UnityEngine;
 public class ScoringScript : MonoBehaviour {
 
 	public int limitOfViolations;
-	float showMaxSpeed;
+	float shownSpeed;
 	public float SecondsRemainig;
 	public int FreeModeScoreIncr;
 	public int FreeModeViolationIncr;
@@ -46,9 +46,9 @@ public class ScoringScript : MonoBehaviour {
 	{
 		// Displayed speed is ten times the internal value and shown unsigned. Example: speed -3.4
 		// shows 34.
-		showMaxSpeed = Player.PlayerScript.speed * 10;
-		showMaxSpeed = Mathf.Abs(showMaxSpeed);
-		guiScript.GameMangInstance.speedText.text = showMaxSpeed.ToString("F0");
+		shownSpeed = Player.PlayerScript.speed * 10;
+		shownSpeed = Mathf.Abs(shownSpeed);
+		guiScript.GameMangInstance.speedText.text = shownSpeed.ToString("F0");
 		guiScript.GameMangInstance.scoreText.text = limitOfViolations.ToString();
 		guiScript.GameMangInstance.RemainingTimeText.text = SecondsRemainig.ToString ("F0");
 	}
@@ -121,9 +121,9 @@ public class ScoringScript : MonoBehaviour {
 
 	public void PlayerInFreeMode()
 	{
-		showMaxSpeed = Player.PlayerScript.speed * 10;
-		showMaxSpeed = Mathf.Abs(showMaxSpeed);
-		guiScript.GameMangInstance.FreeModeSpeedText.text = showMaxSpeed.ToString("F0");
+		shownSpeed = Player.PlayerScript.speed * 10;
+		shownSpeed = Mathf.Abs(shownSpeed);
+		guiScript.GameMangInstance.FreeModeSpeedText.text = shownSpeed.ToString("F0");
 		guiScript.GameMangInstance.FreeModeScoreText.text = FreeModeScoreIncr.ToString ("F0");
 		guiScript.GameMangInstance.FreeModeViolationText.text = FreeModeViolationIncr.ToString ("F0");
 
