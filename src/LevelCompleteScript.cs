@@ -3,16 +3,16 @@ using UnityEngine;
 public class LevelCompleteScript : MonoBehaviour 
 {
 	/// <summary>
-	/// Holds the highest unlocked level number read from PlayerPrefs, not a true/false flag; 0 when
-	/// the key was never saved.
+	/// Holds the highest unlocked level number read from PlayerPrefs; 0 when the key was never
+	/// saved.
 	/// </summary>
-	int levelUnlockBool;
+	int savedUnlockLevel;
 
 
 	void Start () 
 	{
 		// Read in Start so the lock icons match progress saved by earlier completions.
-		levelUnlockBool = PlayerPrefs.GetInt ("UnlockLevel");
+		savedUnlockLevel = PlayerPrefs.GetInt ("UnlockLevel");
 		UnlockedLevel ();
 	}
 	
@@ -87,25 +87,25 @@ public class LevelCompleteScript : MonoBehaviour
 	/// </summary>
 	public void UnlockedLevel()
 	{
-		if(levelUnlockBool == 2){
+		if(savedUnlockLevel == 2){
 			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
 		}
-		if(levelUnlockBool == 3){
+		if(savedUnlockLevel == 3){
 			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
 			guiScript.GameMangInstance.LevelLocked[1].SetActive(false);	
 		}
-		if(levelUnlockBool == 4){
+		if(savedUnlockLevel == 4){
 			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
 			guiScript.GameMangInstance.LevelLocked[1].SetActive(false);		
 			guiScript.GameMangInstance.LevelLocked[2].SetActive(false);	
 		}
-		if(levelUnlockBool == 5){
+		if(savedUnlockLevel == 5){
 			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
 			guiScript.GameMangInstance.LevelLocked[1].SetActive(false);		
 			guiScript.GameMangInstance.LevelLocked[2].SetActive(false);
 			guiScript.GameMangInstance.LevelLocked[3].SetActive(false);	
 		}
-		if(levelUnlockBool == 6){
+		if(savedUnlockLevel == 6){
 			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
 			guiScript.GameMangInstance.LevelLocked[1].SetActive(false);		
 			guiScript.GameMangInstance.LevelLocked[2].SetActive(false);
@@ -113,7 +113,7 @@ public class LevelCompleteScript : MonoBehaviour
 			guiScript.GameMangInstance.LevelLocked[4].SetActive(false);	
 		}
 
-		if(levelUnlockBool == 7){
+		if(savedUnlockLevel == 7){
 			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
 			guiScript.GameMangInstance.LevelLocked[1].SetActive(false);		
 			guiScript.GameMangInstance.LevelLocked[2].SetActive(false);
@@ -121,7 +121,7 @@ public class LevelCompleteScript : MonoBehaviour
 			guiScript.GameMangInstance.LevelLocked[4].SetActive(false);
 			guiScript.GameMangInstance.LevelLocked[5].SetActive(false);	
 		}
-		if(levelUnlockBool == 8){
+		if(savedUnlockLevel == 8){
 			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
 			guiScript.GameMangInstance.LevelLocked[1].SetActive(false);		
 			guiScript.GameMangInstance.LevelLocked[2].SetActive(false);
@@ -130,7 +130,7 @@ public class LevelCompleteScript : MonoBehaviour
 			guiScript.GameMangInstance.LevelLocked[5].SetActive(false);	
 			guiScript.GameMangInstance.LevelLocked[6].SetActive(false);	
 		}
-		if(levelUnlockBool == 9){
+		if(savedUnlockLevel == 9){
 			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
 			guiScript.GameMangInstance.LevelLocked[1].SetActive(false);		
 			guiScript.GameMangInstance.LevelLocked[2].SetActive(false);
@@ -140,7 +140,7 @@ public class LevelCompleteScript : MonoBehaviour
 			guiScript.GameMangInstance.LevelLocked[6].SetActive(false);	
 			guiScript.GameMangInstance.LevelLocked[7].SetActive(false);	
 		}
-		if(levelUnlockBool == 10){
+		if(savedUnlockLevel == 10){
 			guiScript.GameMangInstance.LevelLocked[0].SetActive(false);	
 			guiScript.GameMangInstance.LevelLocked[1].SetActive(false);		
 			guiScript.GameMangInstance.LevelLocked[2].SetActive(false);
