@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class CoinGenerator : MonoBehaviour {
 
-	public CoinGenerator() {}
-
 	void Start () {}
 
 	void Update () {}

@@ -38,8 +38,6 @@ public class Player : MonoBehaviour {
 		playerScript = this;
 	}
 	
-	public Player() {}
-
 	void Start () {
 		
 
