@@ -593,8 +593,7 @@ public  class guiScript : MonoBehaviour {
 		// stays muted after the pause.
 		if(PlayerPrefs.HasKey("musicstate"))
 		{
-			int music_stateSet=PlayerPrefs.GetInt("musicstate");
-			if(music_stateSet==0)
+			if(PlayerPrefs.GetInt("musicstate")==0)
 			{
 				soundScript.SoundInstance.gameAudio[0].mute = false;
 			}
@@ -927,8 +926,7 @@ public  class guiScript : MonoBehaviour {
 
 		if(PlayerPrefs.HasKey("musicstate"))
 		{
-			int music_stateSet=PlayerPrefs.GetInt("musicstate");
-			if(music_stateSet==0)
+			if(PlayerPrefs.GetInt("musicstate")==0)
 			{
 				soundScript.SoundInstance.gameAudio[0].mute = false;
 			}
@@ -966,8 +964,7 @@ public  class guiScript : MonoBehaviour {
 		
 		if(PlayerPrefs.HasKey("musicstate"))
 		{
-			int music_stateSet=PlayerPrefs.GetInt("musicstate");
-			if(music_stateSet==0)
+			if(PlayerPrefs.GetInt("musicstate")==0)
 			{
 				soundScript.SoundInstance.gameAudio[0].mute = false;
 			}
