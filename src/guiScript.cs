@@ -53,22 +53,22 @@ public  class guiScript : MonoBehaviour {
 
 	//Text Variable Declaration
 	//Play mode Scene
-	public UnityEngine.UI.Text speedText;
-	public UnityEngine.UI.Text scoreText;
+	public Text speedText;
+	public Text scoreText;
 
 	//Game Over 
-	public UnityEngine.UI.Text GameOverReasonText;
+	public Text GameOverReasonText;
 	
 	//TimeRemaining
-	public UnityEngine.UI.Text RemainingTimeText;
+	public Text RemainingTimeText;
 
 	//Free Mode
 	//Play mode Scene
-	public UnityEngine.UI.Text FreeModeScoreText;
-	public UnityEngine.UI.Text FreeModeSpeedText;
-	public UnityEngine.UI.Text FreeModeViolationText;
-	public UnityEngine.UI.Text FreeModeVioMessageText;
-	public UnityEngine.UI.Text FreeModeGameOverScoreText;
+	public Text FreeModeScoreText;
+	public Text FreeModeSpeedText;
+	public Text FreeModeViolationText;
+	public Text FreeModeVioMessageText;
+	public Text FreeModeGameOverScoreText;
 
 
 	//Bool Variable Declaration;
