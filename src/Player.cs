@@ -58,7 +58,7 @@ public class Player : MonoBehaviour {
 	void OnControllerColliderHit(ControllerColliderHit Hit) {
 		if (Hit.gameObject.tag == "Wall1") {
 			// Hitting a Wall1 object stops the car dead at any speed.
-			speed = speed * 0.0f;
+			speed = 0;
 		}
 	}
 
@@ -192,7 +192,7 @@ public class Player : MonoBehaviour {
 					{
 						// Fast braking under 1 stops the car; reverse speed is only eased toward
 						// zero and can cross past it.
-						speed = speed * 0;
+						speed = 0;
 					}
 				}
 				if(speed < 0)
