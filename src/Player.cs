@@ -218,9 +218,9 @@ public class Player : MonoBehaviour {
 				
 				if(speed < 0)
 				{
-					Vector3 RotCond = Vector3.zero;
-					RotCond.y = -Input.acceleration.x;
-					transform.Rotate(RotCond * rotationSpeed * 2.0f * Time.deltaTime);
+					Vector3 tiltRotation = Vector3.zero;
+					tiltRotation.y = -Input.acceleration.x;
+					transform.Rotate(tiltRotation * rotationSpeed * 2.0f * Time.deltaTime);
 				}
 				
 			}
